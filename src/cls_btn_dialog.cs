@@ -25,10 +25,9 @@ public class cls_btn_dialog : MonoBehaviour {
 						// reloading.
 						Time.timeScale = 1;
 						Application.LoadLevel(Application.loadedLevel);
-						PlayerPrefs.SetInt("level",_gameplay._level);
+						PlayerPrefs.SetInt("current_level",_gameplay._level);
 							break;
 					case "btn_next" :
-						PlayerPrefs.SetInt("current_level",PlayerPrefs.GetInt("current_level") + 1);
 						Application.LoadLevel(Application.loadedLevel);
 							break;
 					case "btn_resume" :

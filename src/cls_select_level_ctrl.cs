@@ -25,9 +25,8 @@ public class cls_select_level_ctrl : MonoBehaviour {
         // Opens on the page holding the highest completed level: level 12 is page 0, level 13 is
         // page 1.
         _page =(_level_complete  - 1) / 12;
-        // Page count: 24 levels give 3 pages, so with an exact multiple of 12 the last page is
-        // empty.
-        _max_page = (_max_level / 12 )+ 1;
+        // Page count: the level count divided by 12, rounded up, so 24 levels give 2 pages.
+        _max_page = (_max_level + 11) / 12;
         Init_Page();
 	}
     void Init_Page()
