@@ -48,16 +48,17 @@ static class Game
     }
 
     // Taps every zombie each frame until the level is cleared.
-    public static void ClearLevel() { Until("nextlevel(Clone)", Tap); }
+    public static void ClearLevel() { Until("nextlevel(Clone)", "zombie", Tap); }
 
     // Lets every zombie reach the bottom until the game is over.
-    public static void LoseLevel() { Until("gameover(Clone)", z => Engine.Collide(z, Find("wallBottom"))); }
+    public static void LoseLevel() { Until("gameover(Clone)", "zombie", z => Engine.Collide(z, Find("wallBottom"))); }
 
-    static void Until(string dialog, Action<GameObject> act)
+    // Acts on each object of the tag every frame until the dialog shows.
+    public static void Until(string dialog, string tag, Action<GameObject> act)
     {
         for (int i = 0; i < 5000 && !Find(dialog); i++)
         {
-            foreach (GameObject z in GameObject.FindGameObjectsWithTag("zombie")) act(z);
+            foreach (GameObject go in GameObject.FindGameObjectsWithTag(tag)) act(go);
             Engine.Frame(0.02f);
         }
         Assert.True(Find(dialog));

@@ -76,7 +76,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void A_tapped_zombie_scores_once_and_goes_and_a_tapped_human_costs_a_heart()
+    public void A_tapped_zombie_scores_once_and_goes_and_tapped_humans_cost_hearts()
     {
         Game.Play();
         GameObject zombie = Game.WaitFor("zombie(Clone)");
@@ -92,6 +92,8 @@ public class PlayTests
         Game.Do("click nv(Clone)");
         Assert.Equal("4", Game.Text("txt_heart"));
         Assert.Equal("2", Game.Text("txt_score"));
+        Game.Until("gameover(Clone)", "nv", Game.Tap);
+        Assert.Equal("0", Game.Text("txt_heart"));
     }
 
     [Fact]
