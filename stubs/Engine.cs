@@ -88,8 +88,7 @@ namespace UnityEngine
         public static void Press(GameObject go)
         {
             StartNew();
-            Collider2D c = go.GetComponent<Collider2D>();
-            if (c == null || !c.enabled) return;
+            if (!Touchable(go)) return;
             pressed = go;
             Point(go.transform.position);
             go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
@@ -111,8 +110,7 @@ namespace UnityEngine
         public static void Collide(GameObject a, GameObject b)
         {
             StartNew();
-            Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
-            if (ca == null || cb == null || !ca.enabled || !cb.enabled) return;
+            if (!Touchable(a) || !Touchable(b)) return;
             a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b }, SendMessageOptions.DontRequireReceiver);
             b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a }, SendMessageOptions.DontRequireReceiver);
         }
@@ -159,7 +157,13 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours() { return Objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList(); }
+        static List<MonoBehaviour> Behaviours() { return Object.FindObjectsOfType<MonoBehaviour>().ToList(); }
+
+        static bool Touchable(GameObject go)
+        {
+            Collider2D c = go.GetComponent<Collider2D>();
+            return c != null && c.enabled;
+        }
 
         static void Each(List<MonoBehaviour> all, string method)
         {
