@@ -23,7 +23,7 @@ public class cls_btn_boom : MonoBehaviour {
 			if (click)
 					return;
 
-			if(cls_gameplay_ctrl._instance._stategame != StateGame.play) return;
+			if(cls_gameplay_ctrl._instance._stategame != StateGame.play || cls_gameplay_ctrl._instance._boom < 1) return;
 
 					// The button's screen depth is reused while dragging so the pointer maps onto
 					// the same plane.

@@ -22,14 +22,14 @@ public class cls_gameplay_ctrl : MonoBehaviour
     public void Awake() {
         _instance = this;
         // On first launch the counter is created at 0 and an interstitial is started; the check
-        // below then starts another, since 0 is even.
+        // below covers the later launches.
         if (!PlayerPrefs.HasKey("quangcao")) {
             PlayerPrefs.SetInt("quangcao", 0);
             SA_Singleton<UM_AdManager>.instance.StartInterstitialAd();
         }
         // The counter goes up by one on each cleared level, so interstitials start on every other
         // level load.
-        if (PlayerPrefs.GetInt("quangcao") % 2 == 0) {
+        else if (PlayerPrefs.GetInt("quangcao") % 2 == 0) {
             SA_Singleton<UM_AdManager>.instance.StartInterstitialAd();
         }
     }

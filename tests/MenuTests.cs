@@ -66,7 +66,7 @@ public class MenuTests
     public void Interstitial_starts_on_the_first_launch_and_on_even_counts_only()
     {
         Game.Start(2);
-        Assert.Equal(2, Game.Ads.calls.Count(c => c == "StartInterstitialAd"));
+        Assert.Equal(1, Game.Ads.calls.Count(c => c == "StartInterstitialAd"));
         Game.Play();
         Assert.Equal(0, PlayerPrefs.GetInt("quangcao"));
         Assert.Equal(1, Game.Ads.calls.Count(c => c == "StartInterstitialAd"));

@@ -172,6 +172,10 @@ public class PlayTests
         Assert.Equal("4", Game.Text("txt_boom"));
         Assert.Equal("1", Game.Text("txt_score"));
         Assert.False(Game.Find("zombie(Clone)"));
+        Game.Do("drag btn_boom 0 0", "drag btn_boom 0 0", "drag btn_boom 0 0", "drag btn_boom 0 0");
+        int bombs = Engine.Objects.Count(g => g.name == "bomb(Clone)");
+        Engine.Press(Game.Find("btn_boom"));
+        Assert.Equal(bombs, Engine.Objects.Count(g => g.name == "bomb(Clone)"));
     }
 
     [Fact]
