@@ -25,7 +25,7 @@ public class cls_btn_dialog : MonoBehaviour {
 						// reloading.
 						Time.timeScale = 1;
 						Application.LoadLevel(Application.loadedLevel);
-						PlayerPrefs.SetInt("current_level",_gameplay._level);
+						PlayerPrefs.SetInt(Global._pf_current_level,_gameplay._level);
 							break;
 					case "btn_next" :
 						Application.LoadLevel(Application.loadedLevel);

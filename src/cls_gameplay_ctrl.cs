@@ -51,7 +51,7 @@ public class cls_gameplay_ctrl : MonoBehaviour
         _txt_thunder.text = _thunder.ToString();
 
 
-        _level = PlayerPrefs.GetInt("current_level");
+        _level = PlayerPrefs.GetInt(Global._pf_current_level);
         // Score target grows by 10 per level: level 1 needs 15, level 3 needs 35.
         _max_score = _level * 10 + 5;
         GameObject go_tip = Instantiate(_tip) as GameObject;
@@ -59,14 +59,14 @@ public class cls_gameplay_ctrl : MonoBehaviour
         // The target tip disappears after 3 seconds.
         Destroy(go_tip, 3);
 
-        int _pr_level = PlayerPrefs.GetInt("max_level");
+        int _pr_level = PlayerPrefs.GetInt(Global._pf_max_level);
 
 
         // This writes the "max_level" key, which is also where the level-select screen reads its
         // total level count.
         if (_pr_level <= _level)
         {
-            PlayerPrefs.SetInt("max_level", _level);
+            PlayerPrefs.SetInt(Global._pf_max_level, _level);
         }
 	}
 

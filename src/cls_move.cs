@@ -68,7 +68,7 @@ public class cls_move : MonoBehaviour
             dead = true;
             // The collider is turned off so the dead body takes no more taps or hits.
             GetComponent<PolygonCollider2D>().enabled = false;
-            rigidbody2D.velocity = new Vector2(0, 0);
+            rigidbody2D.velocity = Vector2.zero;
             rigidbody2D.AddForce(Vector3.zero);
             gameObject.GetComponent<Animator>().enabled = false;
             gameObject.GetComponent<SpriteRenderer>().sprite = deadEnemy;
@@ -124,7 +124,7 @@ public class cls_move : MonoBehaviour
                 _gameplay._score += 1;
                 int rnd = Random.Range(0, thunders.Length);
                 dead = true;
-                rigidbody2D.velocity = new Vector2(0, 0);
+                rigidbody2D.velocity = Vector2.zero;
                 rigidbody2D.AddForce(Vector3.zero);
                 gameObject.GetComponent<Animator>().enabled = false;
                 gameObject.GetComponent<SpriteRenderer>().sprite = thunders[rnd];

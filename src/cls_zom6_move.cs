@@ -52,7 +52,7 @@ public class cls_zom6_move : MonoBehaviour {
         if (_hearth <= 0)
         {
             dead = true;
-            rigidbody2D.velocity = new Vector2(0, 0);
+            rigidbody2D.velocity = Vector2.zero;
             rigidbody2D.AddForce(Vector3.zero);
             gameObject.GetComponent<Animator>().enabled = false;
             gameObject.GetComponent<SpriteRenderer>().sprite = _sprite_dead;
@@ -61,9 +61,9 @@ public class cls_zom6_move : MonoBehaviour {
             // Even chance of a lightning or bomb item, each removed after 5 seconds if unused.
             int rnd_item = Random.Range(0,2);
             if (rnd_item == 0) 
-            Destroy(Instantiate(itThunder,transform.position,Quaternion.identity) as GameObject, 5f);
+            Destroy(Instantiate(itThunder,transform.position,Quaternion.identity), 5f);
             else 
-            Destroy(Instantiate(itBoom,transform.position,Quaternion.identity) as GameObject, 5f);
+            Destroy(Instantiate(itBoom,transform.position,Quaternion.identity), 5f);
 
             Destroy(gameObject, 1);
         }else
@@ -103,7 +103,7 @@ public class cls_zom6_move : MonoBehaviour {
                 _gameplay._score += 3;
                 int rnd = Random.Range(0, thunders.Length);
                 dead = true;
-                rigidbody2D.velocity = new Vector2(0, 0);
+                rigidbody2D.velocity = Vector2.zero;
                 rigidbody2D.AddForce(Vector3.zero);
                 gameObject.GetComponent<Animator>().enabled = false;
                 gameObject.GetComponent<SpriteRenderer>().sprite = thunders[rnd];

@@ -177,7 +177,10 @@ namespace UnityEngine
 
     public record struct Rect(float x, float y, float width, float height);
 
-    public record struct Vector2(float x, float y);
+    public record struct Vector2(float x, float y)
+    {
+        public static Vector2 zero { get { return new Vector2(0, 0); } }
+    }
 
     public record struct Vector3(float x, float y, float z)
     {
