@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// This class is declared in a file named after a different class.
-/// </summary>
 public class cls_btn_level : MonoBehaviour {
 
 	private cls_select_level_ctrl _select_level ;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class cls_btn_next_ctrl : MonoBehaviour {
 
-    cls_select_level_ctrl _cls_next_level;
+    cls_select_level_ctrl _select_level;
 	tk2dButton btn;
 	
 	void Awake() {
@@ -16,7 +16,7 @@ public class cls_btn_next_ctrl : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-        _cls_next_level = FindObjectOfType<cls_select_level_ctrl>();
+        _select_level = FindObjectOfType<cls_select_level_ctrl>();
 	}
 	
 	void OnClick(tk2dButton source)
@@ -26,10 +26,10 @@ public class cls_btn_next_ctrl : MonoBehaviour {
             case "btn_next":
                 // The page controller receives this by method name, so Change_level must keep that
                 // name.
-                _cls_next_level.SendMessage("Change_level", 1, SendMessageOptions.DontRequireReceiver);
+                _select_level.SendMessage("Change_level", 1, SendMessageOptions.DontRequireReceiver);
                 break;
             case "btn_pre":
-                _cls_next_level.SendMessage("Change_level", -1, SendMessageOptions.DontRequireReceiver);
+                _select_level.SendMessage("Change_level", -1, SendMessageOptions.DontRequireReceiver);
                 break;
             case "btn_back" :
                 // Scene index 0 is used as the main menu.

@@ -22,7 +22,7 @@ public class cls_page : MonoBehaviour {
                     _go.name = "Level" + _num;
                     cls_btn_next_level _level = _go.GetComponent<cls_btn_next_level>();
                     _level._level = _num;
-                    bool _last_next;
+                    bool _enable;
                     if (_num <= _max_complete)
                     {
                         // Only the highest completed level gets the looping pulse animation.
@@ -34,12 +34,12 @@ public class cls_page : MonoBehaviour {
                             table.Add("time", 0.8f);
                             iTween.ScaleTo(_go, table);
                         }
-                        _last_next = true; 
-                    }else _last_next = false;
+                        _enable = true; 
+                    }else _enable = false;
                     // Columns sit at x -1, 0 and 1; rows drop by 1.2 from y 2.
                     _go.transform.position = new Vector2(j - 1, 2f - i*1.2f);
                     
-                    _level.SendMessage("SetState", _last_next, SendMessageOptions.DontRequireReceiver);
+                    _level.SendMessage("SetState", _enable, SendMessageOptions.DontRequireReceiver);
                 }
             }
 		}
